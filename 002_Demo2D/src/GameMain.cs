@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -14,8 +13,6 @@ using XNATools.Enums;
 using XNATools.Diagnostics;
 
 using XNATools.Engine2D;
-using XNATools.Engine3D.Particles;
-using XNATools.Engine3D.Particles.ParticleTypes;
 using TestLibrairies;
 
 namespace Demo2D

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using XNATools;
 using XNATools.Engine2D;
 using XNATools.Managers;
-using XNATools.Engine2D.UI;
 using XNATools.Enums;
 
 namespace TestLibrairies

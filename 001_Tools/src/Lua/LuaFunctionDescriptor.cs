@@ -45,7 +45,7 @@ namespace Tools.Lua
             // as many items as parameters, or this throws ArgumentOutOfRangeException.
             for (int i = 0; i < _FunctionParameters.Count; i++)
             {
-                if (!isFirst) parametersString = ", ";
+                if (!isFirst) parametersString += ", ";
 
                 parametersString = string.Format("{0}{1}", parametersString, _FunctionParameters[i]);
 
@@ -56,13 +56,9 @@ namespace Tools.Lua
                 isFirst = false;
             }
 
-            // Remove Environment.NewLine added just after the final parenthesis of {0} - {1})
-            second = second.Substring(0, second.Length - 1);
-
-            // Check if the method has parameters
-            if (!isFirst) 
-                //Remove the second Environment.NewLine added just after the final parenthesis of {0} - {1}) if the method has parameters
-                second = second.Substring(0, second.Length - 1);
+            // Remove the last Environment.NewLine: the one after the last parameter line, or the
+            // second one after the header when the method has no parameters
+            second = second.Substring(0, second.Length - Environment.NewLine.Length);
 
             // Replace runs on the whole header, so "%params%" inside the function name or
             // description is replaced as well.
