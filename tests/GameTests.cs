@@ -180,6 +180,7 @@ namespace Tests
 
                 Mouse.SetPosition(120, 80);
                 game.RunOneFrame();
+                game.RunOneFrame();
 
                 var debugObjects = (OrderedDictionary<string, string>)typeof(DebugFrame)
                     .GetField("_DebugObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ScreenManager.DebugFrame);
