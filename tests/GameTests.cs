@@ -127,8 +127,25 @@ namespace Tests
                 Assert.Equal(17, game.Components.OfType<Brick>().Count());
                 Assert.Equal(new Vector2(-1, 1), ball.Direction);
 
+                // Two adjacent bricks hit in one frame: both go, and the ball bounces once
+                Brick left = game.Components.OfType<Brick>().ElementAt(12), right = game.Components.OfType<Brick>().ElementAt(13);
+                for (int i = 0; i < 2; i++)
+                {
+                    ball.Position = new Vector2(right.Bounds.Left, right.Bounds.Center.Y);
+                    ball.Direction = new Vector2(1, -1);
+                    ball.ForceTransformBounds();
+                    game.RunOneFrame();
+
+                    Assert.Equal(i == 0 ? new Vector2(-1, 1) : new Vector2(1, -1), ball.Direction);
+                }
+                Assert.DoesNotContain(left, game.Components);
+                Assert.DoesNotContain(right, game.Components);
+
+                // Still inside the bat on the next frame, the ball keeps heading up
                 ball.Position = bat.Bounds.Center.ToVector2();
+                ball.Direction = new Vector2(-1, 1);
                 ball.ForceTransformBounds();
+                game.RunOneFrame();
                 game.RunOneFrame();
 
                 Assert.Equal(new Vector2(-1, -1), ball.Direction);

@@ -20,6 +20,9 @@ namespace Tests
             public double Price { get; set; }
 
             public int Plain { get; set; }
+
+            [Formattable]
+            public string Name { get; set; }
         }
 
         public class Functions
@@ -68,6 +71,7 @@ namespace Tests
             {
                 CultureInfo.CurrentCulture = current;
             }
+            Assert.Equal("", FormattableAccess.GetPropertyValue(item, "Name"));
             Assert.Throws<InvalidOperationException>(() => FormattableAccess.GetPropertyValue(item, "Plain"));
             Assert.Throws<ArgumentOutOfRangeException>(() => FormattableAccess.GetPropertyValue(item, "Missing"));
         }

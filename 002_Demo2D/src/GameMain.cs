@@ -148,26 +148,25 @@ namespace Demo2D
         {
             // The list is not changed inside the foreach, because changing a List<T> while
             // enumerating it throws. The removal happens after the loop.
-            Brick brickToRemove = null;
+            List<Brick> bricksToRemove = new List<Brick>();
             foreach (Brick b in bricks) {
                 if (b.Intersects(ball)) {
-                    brickToRemove = b;
+                    // Multiplying by -1 reverses both axes of the direction, once for all the
+                    // bricks hit in this frame.
+                    if (bricksToRemove.Count == 0) ball.Direction *= -1;
+                    bricksToRemove.Add(b);
                     // The brick is taken out of Components here so that it stops updating and
                     // drawing straight away.
                     Components.Remove(b);
-                    // Multiplying by -1 reverses both axes of the direction.
-                    ball.Direction *= -1;
                 }
             }
 
-            if (brickToRemove != null) {
-                bricks.Remove(brickToRemove);
-            }
+            bricks.RemoveAll(bricksToRemove.Contains);
 
             if (ball.Intersects(bat)) {
-                // Only Y is flipped, so the ball keeps its horizontal travel when it bounces off
-                // the bat.
-                ball.Direction.Y = ball.Direction.Y * -1;
+                // Only Y is set, upward rather than negated, so the ball keeps its horizontal
+                // travel and a ball still inside the bat next frame keeps heading up.
+                ball.Direction.Y = -1;
             }
 
             base.Update(gameTime);

@@ -52,19 +52,19 @@ namespace TestLibrairies
                     case OutBorder.Top:
                         // Next(0, 3) adds 0 to 2, so the new component is 1 to 3 in magnitude,
                         // pointing away from that edge's side.
-                        _Direction.X = 1 + RandomNumber.Next(0, 3);
-                        break;
-
-                    case OutBorder.Bottom:
-                        _Direction.X = -1 - RandomNumber.Next(0, 3);
-                        break;
-
-                    case OutBorder.Left:
                         _Direction.Y = 1 + RandomNumber.Next(0, 3);
                         break;
 
-                    case OutBorder.Right:
+                    case OutBorder.Bottom:
                         _Direction.Y = -1 - RandomNumber.Next(0, 3);
+                        break;
+
+                    case OutBorder.Left:
+                        _Direction.X = 1 + RandomNumber.Next(0, 3);
+                        break;
+
+                    case OutBorder.Right:
+                        _Direction.X = -1 - RandomNumber.Next(0, 3);
                         break;
 
                     case OutBorder.None:

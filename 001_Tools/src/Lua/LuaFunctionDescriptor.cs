@@ -36,7 +36,7 @@ namespace Tools.Lua
             // Compute method info with parameters and description (for external usage)
             string first = string.Format("{0}(%params%) - {1}", functionName, functionInfo);
             // The parameter block starts with a blank line after the header. FunctionHeader cuts
-            // at the first "\n", so this separator is what ends the header.
+            // at the first Environment.NewLine, so this separator is what ends the header.
             string second = string.Format("{0}{0}", Environment.NewLine);
             string parametersString = string.Empty;
             bool isFirst = true;
@@ -195,14 +195,15 @@ namespace Tools.Lua
         {
             get
             {
-                // Cuts at the first "\n", including one inside the function name or description.
-                if (_FunctionFullInfo.IndexOf("\n") == -1)
+                // Cuts at the first Environment.NewLine, including one inside the function name or
+                // description.
+                if (_FunctionFullInfo.IndexOf(Environment.NewLine) == -1)
                 {
                     return _FunctionFullInfo;
                 }
                 else
                 {
-                    return _FunctionFullInfo.Substring(0, _FunctionFullInfo.IndexOf("\n"));
+                    return _FunctionFullInfo.Substring(0, _FunctionFullInfo.IndexOf(Environment.NewLine));
                 }
             }
         }

@@ -53,8 +53,8 @@ namespace Tools.Helpers.Format
                                 else
                                 {
                                     // Other values use their plain ToString, and the format and
-                                    // provider are ignored.
-                                    return propertyValue.ToString();
+                                    // provider are ignored. A null value gives an empty string.
+                                    return propertyValue == null ? string.Empty : propertyValue.ToString();
                                 }
                             }
                         }
