@@ -17,10 +17,10 @@ namespace TestLibrairies
         {
             this.movement = Vector2.Zero;
 
-            var inputManger = ServiceManager.Get<IInputManagerService>();
+            var inputManager = ServiceManager.Get<IInputManagerService>();
             // Subscribed in the constructor, so the service must be registered before a Bat is
             // created.
-            inputManger.KeyboardAction += new XNATools.Events.KeyboardActionEventHandler(inputManger_KeyboardAction);
+            inputManager.KeyboardAction += new XNATools.Events.KeyboardActionEventHandler(inputManager_KeyboardAction);
         }
 
         public override void Initialize()
@@ -52,7 +52,7 @@ namespace TestLibrairies
         /// <summary>
         /// Releasing either arrow stops the bat, even if the other arrow is still held.
         /// </summary>
-        void inputManger_KeyboardAction(object sender, KeyboardActionEventArgs e)
+        void inputManager_KeyboardAction(object sender, KeyboardActionEventArgs e)
         {
             if (e.KeyboardService.KeyIsJustPressed(Keys.Left))
                 movement.X = -0.3f;

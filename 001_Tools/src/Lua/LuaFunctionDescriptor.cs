@@ -34,10 +34,10 @@ namespace Tools.Lua
             _FunctionParametersInfo = new List<string>(parametersInfo);
 
             // Compute method info with parameters and description (for external usage)
-            string first = string.Format("{0}(%params%) - {1}", functionName, functionInfo);
+            string header = string.Format("{0}(%params%) - {1}", functionName, functionInfo);
             // The parameter block starts with a blank line after the header. FunctionHeader cuts
             // at the first Environment.NewLine, so this separator is what ends the header.
-            string second = string.Format("{0}{0}", Environment.NewLine);
+            string parametersDescription = string.Format("{0}{0}", Environment.NewLine);
             string parametersString = string.Empty;
             bool isFirst = true;
 
@@ -51,18 +51,18 @@ namespace Tools.Lua
 
                 // Each parameter line is a tab, the name, two tabs, the description, then a
                 // NewLine.
-                second = string.Format("{0}\t{1}\t\t{2}{3}", second, _FunctionParameters[i], _FunctionParametersInfo[i], Environment.NewLine);
+                parametersDescription = string.Format("{0}\t{1}\t\t{2}{3}", parametersDescription, _FunctionParameters[i], _FunctionParametersInfo[i], Environment.NewLine);
 
                 isFirst = false;
             }
 
             // Remove the last Environment.NewLine: the one after the last parameter line, or the
             // second one after the header when the method has no parameters
-            second = second.Substring(0, second.Length - Environment.NewLine.Length);
+            parametersDescription = parametersDescription.Substring(0, parametersDescription.Length - Environment.NewLine.Length);
 
             // Replace runs on the whole header, so "%params%" inside the function name or
             // description is replaced as well.
-            _FunctionFullInfo = string.Format("{0}{1}", first.Replace("%params%", parametersString), second);
+            _FunctionFullInfo = string.Format("{0}{1}", header.Replace("%params%", parametersString), parametersDescription);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace Tools.Lua
         /// <returns>Returns the a dictionary containing the descriptions of the registered Lua functions</returns>
         public static Dictionary<string, LuaFunctionDescriptor> RegisterLuaFunctions(object target, LuaInterface.Lua luaVirtualMachine)
         {
-            Dictionary<string, LuaFunctionDescriptor> luaMethodsFileInfo = new Dictionary<string, LuaFunctionDescriptor>();
+            Dictionary<string, LuaFunctionDescriptor> luaFunctionDescriptors = new Dictionary<string, LuaFunctionDescriptor>();
 
             if (target == null)
             {
@@ -119,15 +119,15 @@ namespace Tools.Lua
                         string commandInfo = luaFunctionAttr.FunctionInfo;
                         string[] parametersInfo = luaFunctionAttr.FunctionParameters;
 
-                        ParameterInfo[] mparameters = info.GetParameters();
+                        ParameterInfo[] methodParameters = info.GetParameters();
 
                         // break leaves this method's attribute loop. The method is then skipped,
                         // but the scan continues with the next method.
-                        if (parametersInfo != null && mparameters.Length != parametersInfo.Length) break;
+                        if (parametersInfo != null && methodParameters.Length != parametersInfo.Length) break;
 
-                        for (int j = 0; j < mparameters.Length; j++)
+                        for (int j = 0; j < methodParameters.Length; j++)
                         {
-                            parameters.Add(mparameters[j].Name, parametersInfo != null ? parametersInfo[j] : string.Empty);
+                            parameters.Add(methodParameters[j].Name, parametersInfo != null ? parametersInfo[j] : string.Empty);
                         }
 
                         LuaFunctionDescriptor luaFuncDesc = new LuaFunctionDescriptor(commandName, commandInfo, parameters);
@@ -135,14 +135,14 @@ namespace Tools.Lua
                         // Methods that share a Lua name keep separate descriptors. Every later one
                         // gets the key "<name> overload <guid>", which cannot be looked up by the
                         // plain name.
-                        if (luaMethodsFileInfo.ContainsKey(commandName))
+                        if (luaFunctionDescriptors.ContainsKey(commandName))
                         {
                             // If a LuaFunctionDescriptor has already be added with the same name, add the new one with a key computed by appending the a GUID to the function name
-                            luaMethodsFileInfo.Add(string.Format("{0} overload {1}", commandName, Guid.NewGuid()), luaFuncDesc);
+                            luaFunctionDescriptors.Add(string.Format("{0} overload {1}", commandName, Guid.NewGuid()), luaFuncDesc);
                         }
                         else
                         {
-                            luaMethodsFileInfo.Add(commandName, luaFuncDesc);
+                            luaFunctionDescriptors.Add(commandName, luaFuncDesc);
                         }
 
                         // Registered under the attribute's name, not the C# method name. Every
@@ -152,7 +152,7 @@ namespace Tools.Lua
                 }
             }
 
-            return luaMethodsFileInfo;
+            return luaFunctionDescriptors;
         }
 
         /// <summary>
