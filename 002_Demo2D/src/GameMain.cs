@@ -78,7 +78,7 @@ namespace Demo2D
             InputManager.MouseMove += new MouseActionEventHandler(InputManager_MouseMove);
 
             // The instance is not kept in a field.
-            Background tmp = new Background(this, "Textures\\grass");
+            new Background(this, "Textures\\grass");
 
             ball = new Ball(this);
             bat = new Bat(this);

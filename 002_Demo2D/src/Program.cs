@@ -1,5 +1,3 @@
-using Demo2D;
-
 namespace Demo2D
 {
     static class Program

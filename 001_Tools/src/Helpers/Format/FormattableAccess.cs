@@ -35,20 +35,18 @@ namespace Tools.Helpers.Format
                     {
                         foreach (var attr in attrs)
                         {
-                            if (attr is FormattableAttribute)
+                            if (attr is FormattableAttribute fAttr)
                             {
-                                FormattableAttribute fAttr = attr as FormattableAttribute;
-
                                 // The property needs a public getter.
                                 MethodInfo getter = info.GetGetMethod();
 
                                 object propertyValue = getter.Invoke(obj, null);
 
-                                if (propertyValue is IFormattable)
+                                if (propertyValue is IFormattable formattable)
                                 {
                                     // The attribute's format and the provider apply only to
                                     // IFormattable values.
-                                    return (propertyValue as IFormattable).ToString(fAttr.Format, provider);
+                                    return formattable.ToString(fAttr.Format, provider);
                                 }
                                 else
                                 {
